@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using Dot.StreamObject;
+using Ixlelin.Framework.Util;
+
+namespace Ixlelin.Framework.UI
+{
+    // The grid of a dictionary query (USQL_CODE): its rows after the where clauses added, PageSize
+    // a page; the page is posted in NAME_PAGE and kept in VIEW_STATUS. A click on a row posts
+    // PICKUP with the row's PK_DATA where WxfLook_Up; the row of Pointer_Value is marked.
+    public class WebCellsPanel : XContext
+    {
+        private List<Action<ZZQLite>> _Clauses = new List<Action<ZZQLite>>();
+        private Wxf _Wxf = new Wxf();
+
+        public string ZZMUKI_EDITION = "";
+        public string Name = "Wxf";
+        public string USQL_CODE = "";
+        public string STATUS_CODE = "";
+        public string DbName = "";
+        public string VIEW_STATUS_CODE = "";
+        public string VIEW_STAGEU_CODE = "";
+        public string ZZEventArgs = "";
+        public string Pointer_Value = "";
+        public bool IsRender = true;
+        public bool WxfLook_Up = false;
+        public int PageSize = 15;
+        public VContexts VIEW_STATUS = new VContexts();
+
+        public void OnInit(HttpContext objHttpContext)
+        {
+            string cPage = objHttpContext.Request[Name + "_PAGE"];
+            if (cPage != null) VIEW_STATUS["PAGE"] = cPage;
+        }
+
+        public void AddSimpleWhereClause(string TABLE_NAME, string COLUMN_NAME, string Value)
+        {
+            _Clauses.Add(oZZQLite => oZZQLite.AddSimpleWhereClause(TABLE_NAME, COLUMN_NAME, Value));
+        }
+
+        public void AddXWhereClause(string Mode, string Columns, string Value)
+        {
+            _Clauses.Add(oZZQLite => oZZQLite.AddXWhereClause(Mode, Columns, Value));
+        }
+
+        public void Process()
+        {
+            ZZSQLStatement oStatement = new ZZSQLStatement();
+            oStatement.Trans = Trans;
+            oStatement.UID_CODE = UID_CODE;
+            oStatement.Process(USQL_CODE);
+            ZZQLite oZZQLite = oStatement.oZZQLite;
+            foreach (Action<ZZQLite> oClause in _Clauses) oClause(oZZQLite);
+            oZZQLite.Make();
+
+            ZZCOLUMN oColumn = new ZZCOLUMN();
+            oColumn.Trans = Trans;
+            List<int> oKeys = new List<int>();
+            _Wxf.XDeclareStart();
+            foreach (AttributeMapping oMapping in oZZQLite.AttributeMappings)
+            {
+                oColumn.getDefault(oMapping.TableName, oMapping.ColumnName);
+                if (oColumn.PK_COLUMN_BIT) oKeys.Add(_Wxf.Columns.Count);
+                _Wxf.XDeclare(oMapping);
+            }
+            _Wxf.XDeclareFinal();
+
+            QueryRows oRows = new QueryRows(Trans);
+            oRows.CommandText = oZZQLite.SQLStatement;
+            for (oRows.Open(); !oRows.EOF; oRows.MoveNext())
+            {
+                _Wxf.AddNew();
+                for (int i = 0; i < _Wxf.Columns.Count; i++) _Wxf[_Wxf.Columns[i].Name] = oRows[i];
+                _Wxf.PK_DATA = string.Join("|", oKeys.ConvertAll(i => ZZGeneral.Base64Encoder(_Wxf.Columns[i].ColumnName + "=" + oRows[i])));
+                _Wxf.Update();
+            }
+            oRows.Close();
+        }
+
+        public void Render(HtmlTextWriter objTextWriter, ZZCaptions objCaptions)
+        {
+            int nPages = Math.Max(1, (_Wxf.Count + PageSize - 1) / PageSize);
+            int nPage = Math.Min(Math.Max(1, VIEW_STATUS.getInteger("PAGE")), nPages);
+            objTextWriter.Write("<table class=\"grid\" id=\"" + AComponent.E(Name) + "\"><tr>");
+            foreach (AttributeMapping oMapping in _Wxf.Columns)
+                objTextWriter.Write("<th>" + AComponent.E(objCaptions.Caption(UID_CODE, "lbl_" + oMapping.Name)) + "</th>");
+            objTextWriter.Write("</tr>");
+            for (int i = (nPage - 1) * PageSize; i < Math.Min(nPage * PageSize, _Wxf.Count); i++)
+            {
+                _Wxf.Move(i);
+                objTextWriter.Write("<tr" + (_Wxf.PK_DATA == Pointer_Value ? " class=\"current\"" : "")
+                    + (WxfLook_Up ? " onclick=\"Post('PICKUP','VIEW','" + AComponent.E(_Wxf.PK_DATA) + "')\"" : "") + ">");
+                foreach (AttributeMapping oMapping in _Wxf.Columns)
+                    objTextWriter.Write("<td>" + AComponent.E(Convert.ToString(_Wxf[oMapping.Name], System.Globalization.CultureInfo.InvariantCulture)) + "</td>");
+                objTextWriter.Write("</tr>");
+            }
+            objTextWriter.Write("</table><div class=\"pager\"><input type=\"hidden\" name=\"" + AComponent.E(Name) + "_PAGE\" value=\"" + nPage + "\">");
+            for (int p = 1; p <= nPages; p++)
+                objTextWriter.Write(p == nPage ? " <b>" + p + "</b>" : " <a href=\"javascript:Page('" + AComponent.E(Name) + "'," + p + ")\">" + p + "</a>");
+            objTextWriter.Write("</div>");
+        }
+    }
+}
