@@ -9,7 +9,8 @@ namespace Ixlelin.Framework.UI
 {
     // The grid of a dictionary query (USQL_CODE): its rows after the where clauses added, PageSize
     // a page; the page is posted in NAME_PAGE and kept in VIEW_STATUS. A click on a row posts
-    // PICKUP with the row's PK_DATA where WxfLook_Up; the row of Pointer_Value is marked.
+    // PICKUP with the row's PK_DATA where WxfLook_Up; the row of Pointer_Value is marked. The rows
+    // are those the posted live block's user may see: none without the screen's ACCESS right.
     public class WebCellsPanel : XContext
     {
         private List<Action<ZZQLite>> _Clauses = new List<Action<ZZQLite>>();
@@ -31,6 +32,7 @@ namespace Ixlelin.Framework.UI
 
         public void OnInit(HttpContext objHttpContext)
         {
+            ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
             string cPage = objHttpContext.Request[Name + "_PAGE"];
             if (cPage != null) VIEW_STATUS["PAGE"] = cPage;
         }
@@ -50,10 +52,15 @@ namespace Ixlelin.Framework.UI
             ZZSQLStatement oStatement = new ZZSQLStatement();
             oStatement.Trans = Trans;
             oStatement.UID_CODE = UID_CODE;
+            oStatement.ZZLiveBlock = ZZLiveBlock;
             oStatement.Process(USQL_CODE);
             ZZQLite oZZQLite = oStatement.oZZQLite;
             foreach (Action<ZZQLite> oClause in _Clauses) oClause(oZZQLite);
             oZZQLite.Make();
+
+            ZZDocsPermission oDocsPermission = new ZZDocsPermission();
+            oDocsPermission.Trans = Trans;
+            bool bAccess = oDocsPermission.AccessRight(UID_CODE, XLiveManagement.getInstance().getLive(Trans, ZZLiveBlock)["LOGON_ID"], "ACCESS");
 
             ZZCOLUMN oColumn = new ZZCOLUMN();
             oColumn.Trans = Trans;
@@ -69,7 +76,7 @@ namespace Ixlelin.Framework.UI
 
             QueryRows oRows = new QueryRows(Trans);
             oRows.CommandText = oZZQLite.SQLStatement;
-            for (oRows.Open(); !oRows.EOF; oRows.MoveNext())
+            for (oRows.Open(); bAccess && !oRows.EOF; oRows.MoveNext())
             {
                 _Wxf.AddNew();
                 for (int i = 0; i < _Wxf.Columns.Count; i++) _Wxf[_Wxf.Columns[i].Name] = oRows[i];

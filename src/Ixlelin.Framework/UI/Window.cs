@@ -131,11 +131,14 @@ namespace Ixlelin.Framework.UI
     }
 
     // The page of a screen: its status fields and panel state, tabs, toolbar, messages, lookup box,
-    // form and grid, and the script that posts events.
+    // form and grid, and the script that posts events. A DEFAULT into another view status (New)
+    // posts an empty form but for its first field, the key of the header that the lines belong to.
     public class Window : XContext
     {
         private const string SCRIPT = "<script>"
-            + "function Post(e,s,o){var f=document.forms[0];f.ZZEventArgs.value=e;f.ZZEventStatus.value=s;f.ZZEventOpts.value=o||'';f.submit();}"
+            + "function Post(e,s,o){var f=document.forms[0];f.ZZEventArgs.value=e;f.ZZEventStatus.value=s;f.ZZEventOpts.value=o||'';"
+            + "if(e=='DEFAULT'&&s!=f.ZZVIEW_STATUS_CODE.value){var a=f.querySelectorAll('table.form input,table.form textarea');for(var i=1;i<a.length;i++)a[i].value='';}"
+            + "f.submit();}"
             + "function RefreshData(u,m,n){var x=document.getElementById(n);if(x.readOnly||x.value==x.defaultValue)return;"
             + "Post('DEFAULT',document.forms[0].ZZVIEW_STATUS_CODE.value,u+'|'+m+'|'+n);}"
             + "function Tab(u){document.forms[0].action=u+'.aspx';Post('ACTIVETAB','VIEW');}"

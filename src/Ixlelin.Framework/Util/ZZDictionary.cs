@@ -81,6 +81,16 @@ namespace Ixlelin.Framework.Util
             }
         }
 
+        // The same restriction on the rows of a dictionary query.
+        public void AccessClause(ZZQLite objZZQLite)
+        {
+            VContexts oAuth = Rights(_TABLE_NAME);
+            for (int i = 1; i <= 6; i++)
+            {
+                if (oAuth["SECURITY_CODE" + i] != "") objZZQLite.AddSimpleWhereClause(_TABLE_NAME, "ZSECURITY_CODE" + i, oAuth["SECURITY_CODE" + i]);
+            }
+        }
+
         public void DataAccessRight() { _ACCESS_AUTH = Rights(_TABLE_NAME); }
         public void AccessCondition(Condition objCondition) { Restrict(objCondition, Rights(_TABLE_NAME)); }
         public void UpdateCondition(Condition objCondition) { Restrict(objCondition, _ACCESS_AUTH); }
@@ -105,11 +115,13 @@ namespace Ixlelin.Framework.Util
 
         public VContexts this[string LIVE_BLOCK]
         {
-            get
-            {
-                List<VContexts> oRows = VContexts.Load(new StreamContext(_DbName), "LOGON_ID, LOGON_LANG", "ZZLIVEBK WHERE LIVE_BLOCK = {0}", LIVE_BLOCK);
-                return oRows.Count > 0 ? oRows[0] : new VContexts();
-            }
+            get { return getLive(new StreamContext(_DbName), LIVE_BLOCK); }
+        }
+
+        public VContexts getLive(StreamContext Trans, string LIVE_BLOCK)
+        {
+            List<VContexts> oRows = VContexts.Load(Trans, "LOGON_ID, LOGON_LANG", "ZZLIVEBK WHERE LIVE_BLOCK = {0}", LIVE_BLOCK);
+            return oRows.Count > 0 ? oRows[0] : new VContexts();
         }
     }
 

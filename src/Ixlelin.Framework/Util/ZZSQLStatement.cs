@@ -4,7 +4,8 @@ using Dot.StreamObject;
 
 namespace Ixlelin.Framework.Util
 {
-    // A query of the dictionary (ZZUSQL, its columns in ZZUSQLCOL), ready to be filtered and made.
+    // A query of the dictionary (ZZUSQL, its columns in ZZUSQLCOL), ready to be filtered and made,
+    // restricted by the data rights of the live block's user on the table of its first column.
     public class ZZSQLStatement : XContext
     {
         private int _Restrict = 0;
@@ -37,6 +38,12 @@ namespace Ixlelin.Framework.Util
                 oMapping.ColumnName = oColumn["COLUMN_NAME"];
                 _ZZQLite.AttributeMappings.Add(oMapping);
             }
+
+            ZZDataPermission oDataPermission = new ZZDataPermission();
+            oDataPermission.Trans = Trans;
+            oDataPermission.ZZLOGON_ID = XLiveManagement.getInstance().getLive(Trans, ZZLiveBlock)["LOGON_ID"];
+            oDataPermission.TABLE_NAME = _ZZQLite.AttributeMappings.Count > 0 ? _ZZQLite.AttributeMappings[0].TableName : "";
+            oDataPermission.AccessClause(_ZZQLite);
         }
     }
 

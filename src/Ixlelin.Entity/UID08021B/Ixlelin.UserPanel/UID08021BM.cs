@@ -602,7 +602,7 @@ namespace Ixlelin.UserPanel
 				    for (int i = 0; i < _LOOKUP_COLUMN_NAMES.Length; i++)
 				    {
 					    string _COLUMN_NAME		    = _LOOKUP_COLUMN_NAMES[i];
-					    if (!Util.IsNullOrEmpty(_COLUMN_NAME) && !IsADJDTLMColumn(_COLUMN_NAME))
+					    if (Util.IsNullOrEmpty(_COLUMN_NAME) || !IsADJDTLMColumn(_COLUMN_NAME))
 					    {
 						    continue;
 					    }
@@ -1192,7 +1192,7 @@ namespace Ixlelin.UserPanel
       //////////////////////////////////////////////////////////////////////////
         private static bool IsADJDTLMColumn(string _COLUMN_NAME)
         {
-            return typeof(Ixlelin.Entity.ADJDTLMEntity).GetProperty(_COLUMN_NAME.Trim(),
+            return typeof(Ixlelin.Entity.ADJDTLMEntity).GetProperty(System.Text.RegularExpressions.Regex.Replace(_COLUMN_NAME.Trim(), "^ADJDTLM\\.", ""),
                 BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) != null;
         }
     
