@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
@@ -53,6 +54,20 @@ namespace Ixlelin.Tests
                 + ADJ_NO + "', '" + ADJ_DT + "', " + SERIAL_NO + ", '" + ITEM_NO + "', 'PCS', " + SERIAL_NO + ", 'R-77', 'CNT', '" + ZSECURITY_CODE1 + "')");
         }
 
+        // An item with two names and a unit, a location of WH1 and one of WH2, a colour, a size, a reason.
+        public static void Masters()
+        {
+            Exec("INSERT INTO PARTBLM VALUES ('BOLT-10', 'Bolt 10 mm', 'Zinc plated', 'PCS'); INSERT INTO UOMTBLM VALUES ('PCS');"
+                + "INSERT INTO WHLOCTM VALUES ('WH1', 'A-01'), ('WH2', 'B-01'); INSERT INTO COLORTM VALUES ('RED');"
+                + "INSERT INTO SIZECDM VALUES ('M'); INSERT INTO REASNTM VALUES ('CNT')");
+        }
+
+        public bool Editable(string Name)
+        {
+            Match oMatch = Regex.Match(Html, "<(input|textarea)[^>]* name=\"" + Name + "\"[^>]*>");
+            return oMatch.Success && !oMatch.Value.Contains(" readonly");
+        }
+
         // Opens the screen as the header tab hands it over: the live block, the panel state with the
         // header's XADJ_NO and the link to the adjustment, then the tab's ACTIVETAB.
         public string Open(string ADJ_NO = "ADJ1", string Event = "ACTIVETAB", string LiveBlock = LIVE_BLOCK)
@@ -78,6 +93,11 @@ namespace Ixlelin.Tests
             {
                 Match oSelected = Regex.Match(oMatch.Value, "<option value=\"([^\"]*)\" selected");
                 oValues[oMatch.Groups[1].Value] = oSelected.Success ? oSelected.Groups[1].Value : oMatch.Groups[2].Value;
+            }
+            if (Event == "DEFAULT" && Status != oValues["ZZVIEW_STATUS_CODE"])
+            {
+                foreach (Match oMatch in Regex.Matches(Html.Substring(Html.IndexOf("<table class=\"form\">")), "name=\"(Txt_[^\"]+)\"").Cast<Match>().Skip(1))
+                    oValues[oMatch.Groups[1].Value] = "";
             }
             oValues["ZZEventArgs"] = Event;
             oValues["ZZEventStatus"] = Status;
@@ -107,6 +127,11 @@ namespace Ixlelin.Tests
         {
             Match oMatch = Regex.Match(Html, "name=\"" + Name + "\"[^>]*? value=\"([^\"]*)\"|<textarea name=\"" + Name + "\"[^>]*>([^<]*)<");
             return HttpUtility.HtmlDecode(oMatch.Groups[1].Value + oMatch.Groups[2].Value);
+        }
+
+        public string ViewStatus
+        {
+            get { return Field("ZZVIEW_STATUS_CODE"); }
         }
 
         // The messages shown, as "NAME CODE" each.
