@@ -15,58 +15,126 @@ namespace Ixlelin.Framework.UI
         public static string E(string Text) { return HttpUtility.HtmlEncode(Text ?? ""); }
 
         private string _Name = "";
-        public string Name { get { return _Name; } set { _Name = value; } }
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
 
         private string _Text;
         public string Text { get { return _Text ?? ZZGeneral.XRequest(_Name); } set { _Text = value; } }
 
         private string _Caption = "";
-        public string Caption { get { return _Caption; } set { _Caption = value; } }
+        public string Caption
+        {
+            get { return _Caption; }
+            set { _Caption = value; }
+        }
 
         private string _Title = "";
-        public string Title { get { return _Title; } set { _Title = value; } }
+        public string Title
+        {
+            get { return _Title; }
+            set { _Title = value; }
+        }
 
         private string _OnBlurEvents = "";
-        public string OnBlurEvents { get { return _OnBlurEvents; } set { _OnBlurEvents = value; } }
+        public string OnBlurEvents
+        {
+            get { return _OnBlurEvents; }
+            set { _OnBlurEvents = value; }
+        }
 
         private string _STATUS_CODE = "";
-        public string STATUS_CODE { get { return _STATUS_CODE; } set { _STATUS_CODE = value; } }
+        public string STATUS_CODE
+        {
+            get { return _STATUS_CODE; }
+            set { _STATUS_CODE = value; }
+        }
 
         private string _UGET_CODE = "";
-        public string UGET_CODE { get { return _UGET_CODE; } set { _UGET_CODE = value; } }
+        public string UGET_CODE
+        {
+            get { return _UGET_CODE; }
+            set { _UGET_CODE = value; }
+        }
 
         private WebBrowser _Browser;
-        public WebBrowser Browser { get { return _Browser; } set { _Browser = value; } }
+        public WebBrowser Browser
+        {
+            get { return _Browser; }
+            set { _Browser = value; }
+        }
 
         private int _Length = 0;
-        public int Length { get { return _Length; } set { _Length = value; } }
+        public int Length
+        {
+            get { return _Length; }
+            set { _Length = value; }
+        }
 
         private int _Height = 0;
-        public int Height { get { return _Height; } set { _Height = value; } }
+        public int Height
+        {
+            get { return _Height; }
+            set { _Height = value; }
+        }
 
         private int _Decimal_Point = 0;
-        public int Decimal_Point { get { return _Decimal_Point; } set { _Decimal_Point = value; } }
+        public int Decimal_Point
+        {
+            get { return _Decimal_Point; }
+            set { _Decimal_Point = value; }
+        }
 
         private int _COLSPAN = 1;
-        public int COLSPAN { get { return _COLSPAN; } set { _COLSPAN = value; } }
+        public int COLSPAN
+        {
+            get { return _COLSPAN; }
+            set { _COLSPAN = value; }
+        }
 
         private int _ROWSPAN = 1;
-        public int ROWSPAN { get { return _ROWSPAN; } set { _ROWSPAN = value; } }
+        public int ROWSPAN
+        {
+            get { return _ROWSPAN; }
+            set { _ROWSPAN = value; }
+        }
 
         private int _Index = 0;
-        public int Index { get { return _Index; } set { _Index = value; } }
+        public int Index
+        {
+            get { return _Index; }
+            set { _Index = value; }
+        }
 
         private bool _Compulsory = false;
-        public bool Compulsory { get { return _Compulsory; } set { _Compulsory = value; } }
+        public bool Compulsory
+        {
+            get { return _Compulsory; }
+            set { _Compulsory = value; }
+        }
 
         private bool _NEW_LINE = false;
-        public bool NEW_LINE { get { return _NEW_LINE; } set { _NEW_LINE = value; } }
+        public bool NEW_LINE
+        {
+            get { return _NEW_LINE; }
+            set { _NEW_LINE = value; }
+        }
 
         private bool _NEW_CELL = false;
-        public bool NEW_CELL { get { return _NEW_CELL; } set { _NEW_CELL = value; } }
+        public bool NEW_CELL
+        {
+            get { return _NEW_CELL; }
+            set { _NEW_CELL = value; }
+        }
 
         private bool _LINE_REVEAL = false;
-        public bool LINE_REVEAL { get { return _LINE_REVEAL; } set { _LINE_REVEAL = value; } }
+        public bool LINE_REVEAL
+        {
+            get { return _LINE_REVEAL; }
+            set { _LINE_REVEAL = value; }
+        }
 
         public bool Editable(string VIEW_STATUS_CODE)
         {
@@ -170,13 +238,25 @@ namespace Ixlelin.Framework.UI
     public class WebBrowser
     {
         private string _UGET_CODE = "";
-        public string UGET_CODE { get { return _UGET_CODE; } set { _UGET_CODE = value; } }
+        public string UGET_CODE
+        {
+            get { return _UGET_CODE; }
+            set { _UGET_CODE = value; }
+        }
 
         private string _Data_Viewer = "";
-        public string Data_Viewer { get { return _Data_Viewer; } set { _Data_Viewer = value; } }
+        public string Data_Viewer
+        {
+            get { return _Data_Viewer; }
+            set { _Data_Viewer = value; }
+        }
 
         private string _ACTIVE_FIELD = "";
-        public string ACTIVE_FIELD { get { return _ACTIVE_FIELD; } set { _ACTIVE_FIELD = value; } }
+        public string ACTIVE_FIELD
+        {
+            get { return _ACTIVE_FIELD; }
+            set { _ACTIVE_FIELD = value; }
+        }
 
         public void Render(HtmlTextWriter objTextWriter, StreamContext Trans, string ID)
         {

@@ -16,19 +16,97 @@ namespace Ixlelin.Framework.UI
         private List<Action<ZZQLite>> _Clauses = new List<Action<ZZQLite>>();
         private Wxf _Wxf = new Wxf();
 
-        public string ZZMUKI_EDITION = "";
-        public string Name = "Wxf";
-        public string USQL_CODE = "";
-        public string STATUS_CODE = "";
-        public string DbName = "";
-        public string VIEW_STATUS_CODE = "";
-        public string VIEW_STAGEU_CODE = "";
-        public string ZZEventArgs = "";
-        public string Pointer_Value = "";
-        public bool IsRender = true;
-        public bool WxfLook_Up = false;
-        public int PageSize = 15;
-        public VContexts VIEW_STATUS = new VContexts();
+        private string _ZZMUKI_EDITION = "";
+        public string ZZMUKI_EDITION
+        {
+            get { return _ZZMUKI_EDITION; }
+            set { _ZZMUKI_EDITION = value; }
+        }
+
+        private string _Name = "Wxf";
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+
+        private string _USQL_CODE = "";
+        public string USQL_CODE
+        {
+            get { return _USQL_CODE; }
+            set { _USQL_CODE = value; }
+        }
+
+        private string _STATUS_CODE = "";
+        public string STATUS_CODE
+        {
+            get { return _STATUS_CODE; }
+            set { _STATUS_CODE = value; }
+        }
+
+        private string _DbName = "";
+        public string DbName
+        {
+            get { return _DbName; }
+            set { _DbName = value; }
+        }
+
+        private string _VIEW_STATUS_CODE = "";
+        public string VIEW_STATUS_CODE
+        {
+            get { return _VIEW_STATUS_CODE; }
+            set { _VIEW_STATUS_CODE = value; }
+        }
+
+        private string _VIEW_STAGEU_CODE = "";
+        public string VIEW_STAGEU_CODE
+        {
+            get { return _VIEW_STAGEU_CODE; }
+            set { _VIEW_STAGEU_CODE = value; }
+        }
+
+        private string _ZZEventArgs = "";
+        public string ZZEventArgs
+        {
+            get { return _ZZEventArgs; }
+            set { _ZZEventArgs = value; }
+        }
+
+        private string _Pointer_Value = "";
+        public string Pointer_Value
+        {
+            get { return _Pointer_Value; }
+            set { _Pointer_Value = value; }
+        }
+
+        private bool _IsRender = true;
+        public bool IsRender
+        {
+            get { return _IsRender; }
+            set { _IsRender = value; }
+        }
+
+        private bool _WxfLook_Up = false;
+        public bool WxfLook_Up
+        {
+            get { return _WxfLook_Up; }
+            set { _WxfLook_Up = value; }
+        }
+
+        private int _PageSize = 15;
+        public int PageSize
+        {
+            get { return _PageSize; }
+            set { _PageSize = value; }
+        }
+
+        private VContexts _VIEW_STATUS = new VContexts();
+        public VContexts VIEW_STATUS
+        {
+            get { return _VIEW_STATUS; }
+            set { _VIEW_STATUS = value; }
+        }
+
 
         public void OnInit(HttpContext objHttpContext)
         {

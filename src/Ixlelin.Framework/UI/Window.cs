@@ -156,13 +156,55 @@ namespace Ixlelin.Framework.UI
         private ZZCaptions _Captions = new ZZCaptions();
         private string _Action = "";
 
-        public string LOGON_LANG = "";
-        public string DbName = "";
-        public string VIEW_STATUS_CODE = "";
-        public string VIEW_STAGEU_CODE = "";
-        public string Template = "";
-        public XStatus WindowsStatus = new XStatus();
-        public List<LogisticException> Exceptions = new List<LogisticException>();
+        private string _LOGON_LANG = "";
+        public string LOGON_LANG
+        {
+            get { return _LOGON_LANG; }
+            set { _LOGON_LANG = value; }
+        }
+
+        private string _DbName = "";
+        public string DbName
+        {
+            get { return _DbName; }
+            set { _DbName = value; }
+        }
+
+        private string _VIEW_STATUS_CODE = "";
+        public string VIEW_STATUS_CODE
+        {
+            get { return _VIEW_STATUS_CODE; }
+            set { _VIEW_STATUS_CODE = value; }
+        }
+
+        private string _VIEW_STAGEU_CODE = "";
+        public string VIEW_STAGEU_CODE
+        {
+            get { return _VIEW_STAGEU_CODE; }
+            set { _VIEW_STAGEU_CODE = value; }
+        }
+
+        private string _Template = "";
+        public string Template
+        {
+            get { return _Template; }
+            set { _Template = value; }
+        }
+
+        private XStatus _WindowsStatus = new XStatus();
+        public XStatus WindowsStatus
+        {
+            get { return _WindowsStatus; }
+            set { _WindowsStatus = value; }
+        }
+
+        private List<LogisticException> _Exceptions = new List<LogisticException>();
+        public List<LogisticException> Exceptions
+        {
+            get { return _Exceptions; }
+            set { _Exceptions = value; }
+        }
+
 
         public void AddPanels(WebPanels objPanels) { _Panels = objPanels; }
         public void AddLookUp(WebLookup objLookup) { _Lookup = objLookup; }

@@ -52,10 +52,34 @@ namespace Ixlelin.Framework.Util
     {
         private List<string> _Wheres = new List<string>();
 
-        public List<AttributeMapping> AttributeMappings = new List<AttributeMapping>();
-        public string FROM_TEXT = "";
-        public string ORDER_TEXT = "";
-        public int Restrict = 0;
+        private List<AttributeMapping> _AttributeMappings = new List<AttributeMapping>();
+        public List<AttributeMapping> AttributeMappings
+        {
+            get { return _AttributeMappings; }
+            set { _AttributeMappings = value; }
+        }
+
+        private string _FROM_TEXT = "";
+        public string FROM_TEXT
+        {
+            get { return _FROM_TEXT; }
+            set { _FROM_TEXT = value; }
+        }
+
+        private string _ORDER_TEXT = "";
+        public string ORDER_TEXT
+        {
+            get { return _ORDER_TEXT; }
+            set { _ORDER_TEXT = value; }
+        }
+
+        private int _Restrict = 0;
+        public int Restrict
+        {
+            get { return _Restrict; }
+            set { _Restrict = value; }
+        }
+
 
         private string _SQLStatement = "";
         public string SQLStatement
