@@ -42,7 +42,7 @@ namespace Dot.StreamObject
             return string.Join(" AND ", oParts);
         }
 
-        public static string Quote(string Column)
+        internal static string Quote(string Column)
         {
             return "\"" + Column.Trim().Replace("\"", "\"\"").Replace(".", "\".\"") + "\"";
         }
@@ -66,7 +66,7 @@ namespace Dot.StreamObject
             set { _Top = value; }
         }
 
-        public Type EntityType
+        internal Type EntityType
         {
             get { return _EntityType; }
         }
