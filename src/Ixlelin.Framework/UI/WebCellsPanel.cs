@@ -107,7 +107,6 @@ namespace Ixlelin.Framework.UI
             set { _VIEW_STATUS = value; }
         }
 
-
         public void OnInit(HttpContext objHttpContext)
         {
             ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
@@ -154,7 +153,8 @@ namespace Ixlelin.Framework.UI
 
             QueryRows oRows = new QueryRows(Trans);
             oRows.CommandText = oZZQLite.SQLStatement;
-            for (oRows.Open(); bAccess && !oRows.EOF; oRows.MoveNext())
+            if (bAccess) oRows.Open();
+            for (; !oRows.EOF; oRows.MoveNext())
             {
                 _Wxf.AddNew();
                 for (int i = 0; i < _Wxf.Columns.Count; i++) _Wxf[_Wxf.Columns[i].Name] = oRows[i];
