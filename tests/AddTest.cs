@@ -99,6 +99,19 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
+        public void APostedHeaderRefusesANewLine()
+        {
+            Screen oScreen = new Screen();
+            Screen.Masters();
+            Screen.Exec("UPDATE ADJHDTM SET ODTP_STATUS = 'C'");
+            oScreen.Open();
+            oScreen.Post("DEFAULT", "ADDNEW", "", "Txt_ADJDTLM_ITEM_NO", "BOLT-10");
+            oScreen.Post("ADDNEW", "VIEW", "", Entered("BOLT-10", "3"));
+            Assert.Equal(new[] { "ADJ_NO Posted" }, oScreen.Messages());
+            Assert.Equal("0", Screen.Scalar("SELECT COUNT(*) FROM ADJDTLM"));
+        }
+
+        [Fact]
         public void AUserWithoutTheAddnewRightIsRefused()
         {
             Screen oScreen = new Screen();

@@ -59,6 +59,11 @@ namespace Ixlelin.Tests
             Assert.Equal("NUT", oScreen.Field("Txt_Quick_Lookup"));
             Assert.Equal("NUT-5", oScreen.Field("Txt_ADJDTLM_ITEM_NO"));
             Assert.Equal(new[] { "NUT-5" }, oScreen.GridItems());
+
+            oScreen.Post("LOOKUP", "VIEW", "", "Txt_Quick_Lookup", "2.5", "Txt_Quick_Field", "");
+            oScreen.Post("ACTIVETAB", "VIEW", "", "Txt_Quick_Lookup", "");
+            Assert.Equal("2.5", oScreen.Field("Txt_Quick_Lookup"));
+            Assert.Equal(3, oScreen.GridItems().Count);
         }
 
         [Fact]

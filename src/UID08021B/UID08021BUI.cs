@@ -77,7 +77,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "ADJ_DT";
 
 					_UID08021BV.ZZPanels["UID08021B","lookup"] = _UID08021BV.ZZLookup;
-					_UID08021BV.ZZPanels["UID08021B","column"] = _UID08021BV.ZZLookup;
+					_UID08021BV.ZZPanels["UID08021B","column"] = _UID08021BV.ZZWebOption;
 				}
             }
             else if (cDefined_Code == "PICKUP")

@@ -787,7 +787,7 @@ namespace Ixlelin.UserPanel
             }
 
             _Entity.ATVT_CODE	= "ADDNEW";
-            if (_Entity.ATVT_CODE != "ADDNEW")
+            if (_Entity.ATVT_CODE == "ADDNEW")
             {			
                 CriteriaRetrieve _RetrieveEntity            = new CriteriaRetrieve(typeof(Ixlelin.Entity.ADJHDTMEntity));
 			    objCondition					            = _RetrieveEntity.NewCondition();
