@@ -37,7 +37,7 @@ namespace Ixlelin.UserPanel
 			_XEventArgs.UDEF_CODE =cDefined_Code;
 			UID08021BE oUID08021BE = _UID08021BV.Entity;
         	string cPanels; 
-        	Spliter Spliter1;
+        	Spliter oSpliter;
 		    	
         	if (cDefined_Code == "LOOKUP")
             {
@@ -82,14 +82,14 @@ namespace Ixlelin.UserPanel
             }
             else if (cDefined_Code == "PICKUP")
             {
-				Spliter1 = new Spliter(_UID08021BV.ZZEventOpts);
-				Spliter1.Separator ='|';
-				Spliter1.Separatorb ='=';
-				Spliter1.DecodeBase64 =true;
-				Spliter1.Split();
+				oSpliter = new Spliter(_UID08021BV.ZZEventOpts);
+				oSpliter.Separator ='|';
+				oSpliter.Separatorb ='=';
+				oSpliter.DecodeBase64 =true;
+				oSpliter.Split();
 
-				oUID08021BE.ADJ_NO = Spliter1["ADJ_NO"];
-				oUID08021BE.ADJ_DT = Spliter1["ADJ_DT"];
+				oUID08021BE.ADJ_NO = oSpliter["ADJ_NO"];
+				oUID08021BE.ADJ_DT = oSpliter["ADJ_DT"];
 
             }
             else if (cDefined_Code== "ACTIVETAB")
@@ -284,7 +284,6 @@ namespace Ixlelin.UserPanel
 	    {       
 	    	_UID08021BV.OnInit(objHttpContext);
 			base.DbName = _UID08021BV.DbName;
-            base.DbName = _UID08021BV.DbName;
             base.ZZEventArgs = _UID08021BV.ZZEventArgs;
             base.ZZVIEW_STATUS_CODE = _UID08021BV.ZZVIEW_STATUS_CODE;
             _UID08021BM.ZZLOGON_ID = _UID08021BV.ZZLOGON_ID;
