@@ -495,13 +495,11 @@ namespace Ixlelin.UserPanel
             Wxf _Wxf            = new Wxf();
             _Wxf.XDeclareStart();
         
-            AttributeMapping AttributeMapping;
             string PK_DATA;
             object Data;
 
-            foreach (AttributeMapping AttributeMapping_1 in oZZQLite.AttributeMappings)
+            foreach (AttributeMapping AttributeMapping in oZZQLite.AttributeMappings)
             {
-                AttributeMapping  = AttributeMapping_1;
                 _Wxf.XDeclare(AttributeMapping);
             }
             _Wxf.XDeclareFinal();
@@ -515,9 +513,8 @@ namespace Ixlelin.UserPanel
                 _Wxf.AddNew();
 
                 int i=0;
-                foreach (AttributeMapping AttributeMapping1 in oZZQLite.AttributeMappings)
+                foreach (AttributeMapping AttributeMapping in oZZQLite.AttributeMappings)
                 {
-                    AttributeMapping    = AttributeMapping1;
                     Data                = _QryRows[i];
                     _Wxf[AttributeMapping.Name] = Data;
 					_Column.getDefault(AttributeMapping.TableName, AttributeMapping.ColumnName);
@@ -679,32 +676,32 @@ namespace Ixlelin.UserPanel
         	}
 		    else
 		    {
-                Ixlelin.Entity.ADJDTLMEntity _Receipts           = _Container[0];
+                Ixlelin.Entity.ADJDTLMEntity _ADJDTLM           = _Container[0];
                 ZZTrace.IXLELIN_DEBUG_LOG = true;
-                _Entity.ADJ_NO              = _Receipts.ADJ_NO;
-                _Entity.ADJ_DT              = _Receipts.ADJ_DT;
-                _Entity.SERIAL_NO           = _Receipts.SERIAL_NO;
-                _Entity.ITEM_NO             = _Receipts.ITEM_NO;
-                _Entity.UOM_CODE            = _Receipts.UOM_CODE;
+                _Entity.ADJ_NO              = _ADJDTLM.ADJ_NO;
+                _Entity.ADJ_DT              = _ADJDTLM.ADJ_DT;
+                _Entity.SERIAL_NO           = _ADJDTLM.SERIAL_NO;
+                _Entity.ITEM_NO             = _ADJDTLM.ITEM_NO;
+                _Entity.UOM_CODE            = _ADJDTLM.UOM_CODE;
 
-                _Entity.TRANS_UDFX1         = _Receipts.TRANS_UDFX1;
-                _Entity.TRANS_UDFX3         = _Receipts.TRANS_UDFX3;
-                _Entity.TRANS_UDFX4         = _Receipts.TRANS_UDFX4;
-                _Entity.TRANS_QTY           = _Receipts.TRANS_QTY;
-                _Entity.UNIT_PRICE          = _Receipts.UNIT_PRICE;
-                _Entity.REFX_NO             = _Receipts.REFX_NO;
-                _Entity.REASN_CODE          = _Receipts.REASN_CODE;
-                _Entity.TRANS_RMK           = _Receipts.TRANS_RMK;
-                _Entity.UZADD_DATE          = _Convert.ToDateTimeString(_Receipts.ZADD_DATE);
-                _Entity.UZADD_USER          = _Receipts.ZADD_USER;
-                _Entity.UZCHG_DATE          = _Convert.ToDateTimeString(_Receipts.ZCHG_DATE);
-                _Entity.UZCHG_USER          = _Receipts.ZCHG_USER;
-                _Entity.USECURITY_CODE1     = _Receipts.ZSECURITY_CODE1;
-                _Entity.USECURITY_CODE2     = _Receipts.ZSECURITY_CODE2;
-                _Entity.USECURITY_CODE3     = _Receipts.ZSECURITY_CODE3;
-                _Entity.USECURITY_CODE4     = _Receipts.ZSECURITY_CODE4;
-                _Entity.USECURITY_CODE5     = _Receipts.ZSECURITY_CODE5;
-                _Entity.USECURITY_CODE6     = _Receipts.ZSECURITY_CODE6;
+                _Entity.TRANS_UDFX1         = _ADJDTLM.TRANS_UDFX1;
+                _Entity.TRANS_UDFX3         = _ADJDTLM.TRANS_UDFX3;
+                _Entity.TRANS_UDFX4         = _ADJDTLM.TRANS_UDFX4;
+                _Entity.TRANS_QTY           = _ADJDTLM.TRANS_QTY;
+                _Entity.UNIT_PRICE          = _ADJDTLM.UNIT_PRICE;
+                _Entity.REFX_NO             = _ADJDTLM.REFX_NO;
+                _Entity.REASN_CODE          = _ADJDTLM.REASN_CODE;
+                _Entity.TRANS_RMK           = _ADJDTLM.TRANS_RMK;
+                _Entity.UZADD_DATE          = _Convert.ToDateTimeString(_ADJDTLM.ZADD_DATE);
+                _Entity.UZADD_USER          = _ADJDTLM.ZADD_USER;
+                _Entity.UZCHG_DATE          = _Convert.ToDateTimeString(_ADJDTLM.ZCHG_DATE);
+                _Entity.UZCHG_USER          = _ADJDTLM.ZCHG_USER;
+                _Entity.USECURITY_CODE1     = _ADJDTLM.ZSECURITY_CODE1;
+                _Entity.USECURITY_CODE2     = _ADJDTLM.ZSECURITY_CODE2;
+                _Entity.USECURITY_CODE3     = _ADJDTLM.ZSECURITY_CODE3;
+                _Entity.USECURITY_CODE4     = _ADJDTLM.ZSECURITY_CODE4;
+                _Entity.USECURITY_CODE5     = _ADJDTLM.ZSECURITY_CODE5;
+                _Entity.USECURITY_CODE6     = _ADJDTLM.ZSECURITY_CODE6;
 
                 ZZTrace.Debug(ZFILE_NAME,"_Entity.ADJ_NO=" + _Entity.ADJ_NO);
                 if (!Util.IsNullOrEmpty(_Entity.ADJ_NO))
@@ -793,11 +790,9 @@ namespace Ixlelin.UserPanel
 			    objCondition					            = _RetrieveEntity.NewCondition();
 			    objCondition.Equals("ADJ_NO",                 _Entity.ADJ_NO);
 
-                EntityObject _Entity1 = Trans.RetrieveEntity(_RetrieveEntity);
-                if (_Entity1 != null)
+                Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) Trans.RetrieveEntity(_RetrieveEntity);
+                if (_ADJHDTMEntity != null)
                 {
-                    Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) _Entity1;
-
                     if (_ADJHDTMEntity.ODTP_STATUS == "C")
                     {
                         throw new LogisticException("ADJ_NO","Posted",_Entity.ADJ_NO);
@@ -819,7 +814,7 @@ namespace Ixlelin.UserPanel
 		    _HDKeyLib.LNK_COLUMN_VALUE	= _Entity.ADJ_NO;
 		    _HDKeyLib.PREFIX_CODE		= "UID08021B";
 		    _HDKeyLib.getSerial("ADJDTLM");
-		    int	serialSerial_NO		    =_HDKeyLib.LAST_NO;
+		    int	_SERIAL_NO		    =_HDKeyLib.LAST_NO;
 		    _Entity.ADJ_DT				= _HDKeyLib.DT_NO;
 
 		
@@ -872,8 +867,8 @@ namespace Ixlelin.UserPanel
             _ADJDTLM.REASN_CODE     = _Entity.REASN_CODE;
             _ADJDTLM.TRANS_RMK      = _Entity.TRANS_RMK;
 		
-		    _ADJDTLM.SERIAL_NO		        = serialSerial_NO;
-            _Entity.SERIAL_NO               = serialSerial_NO;
+		    _ADJDTLM.SERIAL_NO		        = _SERIAL_NO;
+            _Entity.SERIAL_NO               = _SERIAL_NO;
 		    Trans.SaveChanges(_ADJDTLM);
 		
 		    ZZTrace.Debug(ZFILE_NAME,"_Entity.ADJ_NO=" + _Entity.ADJ_NO);
@@ -962,11 +957,9 @@ namespace Ixlelin.UserPanel
 			    objCondition					            = _RetrieveEntity.NewCondition();
 			    objCondition.Equals("ADJ_NO",                 _Entity.ADJ_NO);
 
-                EntityObject _Entity1                       = Trans.RetrieveEntity(_RetrieveEntity);
-                if (_Entity1 != null)
+                Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) Trans.RetrieveEntity(_RetrieveEntity);
+                if (_ADJHDTMEntity != null)
                 {
-                    Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) _Entity1;
-
                     if (_ADJHDTMEntity.ODTP_STATUS == "C")
                     {
                         throw new LogisticException("ADJ_NO","Posted",_Entity.ADJ_NO);
@@ -1000,10 +993,9 @@ namespace Ixlelin.UserPanel
 
             _DataPermission.UpdateCondition(objCondition);
 
-            EntityObject _Entity2 = Trans.RetrieveEntity(objRetrieveEntity);
-		    if (_Entity2 != null)
+            Ixlelin.Entity.ADJDTLMEntity _ADJDTLM = (Ixlelin.Entity.ADJDTLMEntity)Trans.RetrieveEntity(objRetrieveEntity);
+		    if (_ADJDTLM != null)
 		    {
-                Ixlelin.Entity.ADJDTLMEntity _ADJDTLM = (Ixlelin.Entity.ADJDTLMEntity)_Entity2;
 			    if (_ADJDTLM.Verified)
 			    {
 				    _ADJDTLM.ZCHG_DATE                      = System.DateTime.Now;
@@ -1146,11 +1138,9 @@ namespace Ixlelin.UserPanel
 			    objCondition					            = _RetrieveEntity.NewCondition();
 			    objCondition.Equals("ADJ_NO",                 _Entity.ADJ_NO);
 
-                EntityObject _Entity2 = Trans.RetrieveEntity(_RetrieveEntity);
-                if (_Entity2 != null)
+                Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) Trans.RetrieveEntity(_RetrieveEntity);
+                if (_ADJHDTMEntity != null)
                 {
-                    Ixlelin.Entity.ADJHDTMEntity _ADJHDTMEntity = (Ixlelin.Entity.ADJHDTMEntity) _Entity2;
-                    
                     if (_ADJHDTMEntity.ODTP_STATUS == "C")
                     {
                         throw new LogisticException("ADJ_NO","Posted",_Entity.ADJ_NO);
@@ -1169,10 +1159,10 @@ namespace Ixlelin.UserPanel
 
             _DataPermission.DeleteCondition(objCondition);
 
-            EntityObject _Entity4 = Trans.RetrieveEntity(objRetrieveEntity);
-		    if (_Entity4 != null)
+            EntityObject _ADJDTLM = Trans.RetrieveEntity(objRetrieveEntity);
+		    if (_ADJDTLM != null)
             {
-                if (_Entity4.Verified)       { Trans.DeleteEntity(_Entity4); } 
+                if (_ADJDTLM.Verified)       { Trans.DeleteEntity(_ADJDTLM); } 
                 else { 
                     _Entity.Exceptions.Add(new LogisticException("ADJ_DT","DataNotFd",""));
                     return _Entity;
@@ -1184,7 +1174,7 @@ namespace Ixlelin.UserPanel
 	        return _Entity;
         }
       //////////////////////////////////////////////////////////////////////////
-        public UID08021BE UserDefine(XEventArgs cMethod,UID08021BE _Entity)
+        public UID08021BE UserDefine(XEventArgs objEventArgs,UID08021BE _Entity)
         {
 
             return _Entity;	
