@@ -73,6 +73,20 @@ namespace Ixlelin.Tests
         }
 
         [Fact]
+        public void AFailedSaveIsShownAndSavesNothing()
+        {
+            Screen oScreen = new Screen();
+            Screen.Masters();
+            Screen.Exec("CREATE TRIGGER FAIL_ADD BEFORE INSERT ON ADJDTLM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+            oScreen.Open();
+            oScreen.Post("DEFAULT", "ADDNEW", "", "Txt_ADJDTLM_ITEM_NO", "BOLT-10");
+            oScreen.Post("ADDNEW", "VIEW", "", Entered("BOLT-10", "7"));
+            Assert.Equal(new[] { "UID08021B SystemError" }, oScreen.Messages());
+            Assert.Contains("Adjustment lines: failed: ", oScreen.Html);
+            Assert.Equal("0", Screen.Scalar("SELECT COUNT(*) FROM ADJDTLM"));
+        }
+
+        [Fact]
         public void AnExistingLineKeyAnswersDataExist()
         {
             Screen oScreen = new Screen();

@@ -84,6 +84,6 @@ INSERT INTO ZZCAPTION VALUES
     ('', 'lbl_BTN_LAST', 'Last'),
     ('', 'DataMiss', 'is required'), ('', 'DataNotFd', 'is not found'), ('', 'DataExist', 'exists already'),
     ('', 'DataEOF', 'this is the last line'), ('', 'DataBOF', 'this is the first line'), ('', 'DataBlank', 'there are no lines'),
-    ('', 'Posted', 'is posted and cannot change'), ('', 'NotAccessRight', 'you have no right to open this screen'),
+    ('', 'Posted', 'is posted and cannot change'), ('', 'NotAccessRight', 'you have no right to open this screen'), ('', 'SystemError', 'failed:'),
     ('', 'NotAddnewRight', 'you have no right to add'), ('', 'NotUpdateRight', 'you have no right to change'),
     ('', 'NotDeleteRight', 'you have no right to delete');

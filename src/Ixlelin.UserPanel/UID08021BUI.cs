@@ -262,14 +262,16 @@ namespace Ixlelin.UserPanel
                }
                 catch (Exception e)
                 {
+                    _UID08021BV.Exceptions.Add(new LogisticException("UID08021B", "SystemError", e.Message));
                     ZZTrace.Error(ZFILE_NAME, e);
 
                     try
                     {
                         base.Trans.RollBack();
                     }
-                    catch (Exception)
+                    catch (Exception r)
                     {
+                        ZZTrace.Error(ZFILE_NAME, r);
                     }
                 }
             }

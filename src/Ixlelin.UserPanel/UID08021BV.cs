@@ -777,6 +777,8 @@ namespace Ixlelin.UserPanel
 
 
             oWindow.AddToolBar(objWebBTNS);
+            oWindow.AddToolBar(nBTNS.XWebBTNS);
+            oWindow.AddToolBar(nPRNS.XWebBTNS);
 
             objADJDTLM_USTAGE_CODE.Text = ZZVIEW_STAGEU_CODE;
 

@@ -130,7 +130,7 @@ namespace Ixlelin.Framework.UI
         }
     }
 
-    // The page of a screen: its status fields and panel state, tabs, toolbar, messages, lookup box,
+    // The page of a screen: its status fields and panel state, tabs, toolbars, messages, lookup box,
     // form and grid, and the script that posts events. A DEFAULT into another view status (New)
     // posts an empty form but for its first field, the key of the header that the lines belong to.
     public class Window : XContext
@@ -152,7 +152,7 @@ namespace Ixlelin.Framework.UI
         private WebLookup _Lookup;
         private XForm _Form;
         private WebCellsPanel _WxfPanel;
-        private WebBTNS _ToolBar = new WebBTNS();
+        private List<WebBTNS> _ToolBars = new List<WebBTNS>();
         private ZZCaptions _Captions = new ZZCaptions();
         private string _Action = "";
 
@@ -210,7 +210,7 @@ namespace Ixlelin.Framework.UI
         public void AddLookUp(WebLookup objLookup) { _Lookup = objLookup; }
         public void AddWebForm(XForm objForm) { _Form = objForm; }
         public void AddWxfPanel(WebCellsPanel objPanel) { _WxfPanel = objPanel; }
-        public void AddToolBar(WebBTNS objBTNS) { _ToolBar = objBTNS; }
+        public void AddToolBar(WebBTNS objBTNS) { _ToolBars.Add(objBTNS); }
 
         public void OnInit(HttpContext objHttpContext)
         {
@@ -232,7 +232,7 @@ namespace Ixlelin.Framework.UI
                     + AComponent.E(_Captions.Caption(UID_CODE, oTab["LABEL_ID"])) + "</a>");
             }
             objTextWriter.Write("</div>");
-            _ToolBar.Render(objTextWriter, cStatus, _Captions);
+            foreach (WebBTNS oToolBar in _ToolBars) oToolBar.Render(objTextWriter, cStatus, _Captions);
             objTextWriter.Write("<ul class=\"msg\">");
             foreach (LogisticException oException in Exceptions)
             {
